@@ -1,0 +1,53 @@
+using System.Windows;
+using Microsoft.VisualStudio.Shell.Interop;
+using System.IO;
+using System;
+
+
+namespace TorlaTra.ZenCoding
+{
+    /// <summary>
+    /// Interaction logic for Options.xaml
+    /// </summary>
+    public partial class Options : Window
+    {
+        /// <summary>
+        /// Settings store handed in by the caller and kept for the lifetime of the window.
+        /// </summary>
+        private readonly IVsWritableSettingsStore _settings;
+        
+      
+        public Options(IVsWritableSettingsStore settings)
+        {
+            _settings = settings;
+
+            
+            
+            InitializeComponent();
+            
+            try
+            {
+
+                // Relative path, so it resolves against the process working directory; a failed
+                // read only shows the exception text in a message box.
+                var sr = new StreamReader("test.xml");
+                sr.ReadToEnd();
+             
+
+                sr.Close();
+
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+    }
+
+   
+
+   
+
+    
+}
