@@ -138,12 +138,12 @@ namespace TorlaTra.TopLevelMenu
                         {
                             // Starts empty so Html.Generate still gets a list when no
                             // abbreviations are stored.
-                            List<ZenShortCut> shortCuts = new List<ZenShortCut>();
+                            List<ZenShortcut> shortCuts = new List<ZenShortcut>();
                             if (ShortCutOptions.ShortCuts != null)
                             {
                                 // Each stored entry is "code|zen", the same form AddShortCuts
                                 // writes; an entry without '|' throws here and ends the command.
-                                shortCuts = ShortCutOptions.ShortCuts.Select(o => new ZenShortCut() {Code = o.Split('|')[0], Zen = o.Split('|')[1]})
+                                shortCuts = ShortCutOptions.ShortCuts.Select(o => new ZenShortcut() {ShortCutName = o.Split('|')[0], ZenCode = o.Split('|')[1]})
                                     .ToList();
                             }
                             // Surrounding whitespace is trimmed before expansion, yet the whole
