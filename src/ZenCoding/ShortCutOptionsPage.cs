@@ -42,6 +42,12 @@ namespace TorlaTra.ZenCoding
             }
         }
 
+        public override void LoadSettingsFromStorage()
+        {
+            base.LoadSettingsFromStorage();
+            ShortCuts = string.IsNullOrEmpty(ShortCutSettings) ? new List<string>() : ShortCutSettings.Split('§').ToList();
+        }
+
         /// <summary>
         /// Expects "code|zen". ShortCuts must already be set, and the joined string is rebuilt so
         /// both views stay in step.
