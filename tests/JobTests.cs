@@ -52,6 +52,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void GeneralPage_TheQuoteChosenAndSavedIsUsedAfterARestart()
+		{
+			Assert.Equal("<a id=\"x\"></a>", ExpandZen("", "a#x")[1]);
+			var page = OpenOptions("ZenConfig > General");
+			Find<RadioButton>(page, "'").PerformClick();
+			Find<Button>(page.FindForm(), "OK").PerformClick();
+			Assert.Equal("<a id='x'></a>", ExpandZen("", "a#x")[1]);
+
+			page = OpenOptions("ZenConfig > General");
+			Assert.True(Find<RadioButton>(page, "'").Checked);
+		}
+
+		[Fact]
 		public void ShortCutsPage_AddedEntriesAreUsedAfterARestart_AndRemovedOnesAreGone()
 		{
 			var page = OpenOptions("ZenConfig > ShortCuts");

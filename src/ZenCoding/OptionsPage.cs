@@ -14,6 +14,7 @@ namespace TorlaTra.ZenCoding
     {
         public OptionsPage()
         {
+            QuoteStyle = '"';
         }
 
         /// <summary>
