@@ -49,6 +49,8 @@ namespace Tests
 		{
 			Assert.Equal(new[] { "<body>", "<ul><li></li><li></li></ul>", "</body>" }, ExpandZen("<body>", "  ul>li*2 ", "</body>"));
 			Assert.Equal(new[] { "<body>", "ul>", "</body>" }, ExpandZen("<body>", "ul>", "</body>"));
+			var noView = new Editor(new[] { "ul" }, -1, 0);
+			Assert.True(Host.Click(Host.Load(noView), "Expand Zen"));
 		}
 
 		[Fact]

@@ -121,6 +121,8 @@ namespace TorlaTra.TopLevelMenu
             // Passing 1 asks for the view that has focus; the buffer and caret are read from that
             // view.
             m_textManager.GetActiveView(1, null, out currentView);
+            if (currentView == null)
+                return;
             string line;
             int caretY = 0;
             int caretX = 0;

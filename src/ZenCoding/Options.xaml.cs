@@ -28,13 +28,11 @@ namespace TorlaTra.ZenCoding
             try
             {
 
-                // Relative path, so it resolves against the process working directory; a failed
-                // read only shows the exception text in a message box.
-                var sr = new StreamReader("test.xml");
-                sr.ReadToEnd();
-             
-
-                sr.Close();
+                // Relative path, so it resolves against the process working directory; read only
+                // when there, and a failed read only shows the exception text in a message box.
+                if (File.Exists("test.xml"))
+                    using (var sr = new StreamReader("test.xml"))
+                        sr.ReadToEnd();
 
             }
             catch (Exception ex)

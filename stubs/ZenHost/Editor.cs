@@ -14,7 +14,7 @@ namespace ZenHost
 		public readonly List<string> Lines;
 		private readonly int line, column;
 
-		// The caret's line and column count from 0.
+		// The caret's line and column count from 0; with a line below 0 no view has focus.
 		public Editor(IEnumerable<string> lines, int line, int column)
 		{
 			Lines = new List<string>(lines);
@@ -33,7 +33,7 @@ namespace ZenHost
 			switch (method)
 			{
 				case "GetActiveView":
-					args[2] = new Proxy(typeof(IVsTextView), this).GetTransparentProxy();
+					args[2] = line < 0 ? null : new Proxy(typeof(IVsTextView), this).GetTransparentProxy();
 					break;
 				case "GetBuffer":
 					args[0] = new Proxy(typeof(IVsTextLines), this).GetTransparentProxy();
