@@ -5,7 +5,7 @@ namespace TorlaTra.TopLevelMenu
     static class GuidList
     {
         /// <summary>
-        /// Same value as the Guid attribute on TopLevelMenuPackage; the two must change together.
+        /// Given to the Guid attribute on TopLevelMenuPackage.
         /// </summary>
         public const string guidTopLevelMenuPkgString = "1fb4fbd3-bd5f-4899-9f7e-5dc7c09d84dd";
         /// <summary>

@@ -35,7 +35,7 @@ namespace TorlaTra.TopLevelMenu
     /// </summary>
     // This attribute makes the Package System Registry information available in the Visual Studio Help - About Dialog.
     [InstalledProductRegistration("#110", "#112", "1.0", IconResourceID = 400)]
-    [ProvideMenuResource("Menus.ctmenu", 1), Guid("1fb4fbd3-bd5f-4899-9f7e-5dc7c09d84dd")]
+    [ProvideMenuResource("Menus.ctmenu", 1), Guid(GuidList.guidTopLevelMenuPkgString)]
     [ProvideOptionPage(typeof(OptionsPage), "ZenConfig", "General", 0, 0, true)]
     [ProvideOptionPage(typeof(ShortCutOptionsPage), "ZenConfig", "ShortCuts", 0, 0, true)]
     [PackageRegistration(UseManagedResourcesOnly = true)]
