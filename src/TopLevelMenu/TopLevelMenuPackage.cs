@@ -57,8 +57,7 @@ namespace TorlaTra.TopLevelMenu
             get
             {
                
-                var page = (OptionsPage)GetDialogPage(typeof (OptionsPage));
-                return page;
+                return (OptionsPage)GetDialogPage(typeof (OptionsPage));
 
             }
         }
@@ -71,8 +70,7 @@ namespace TorlaTra.TopLevelMenu
             get
             {
 
-                var page = (ShortCutOptionsPage)GetDialogPage(typeof(ShortCutOptionsPage));
-                return page;
+                return (ShortCutOptionsPage)GetDialogPage(typeof(ShortCutOptionsPage));
 
             }
         }
@@ -116,11 +114,11 @@ namespace TorlaTra.TopLevelMenu
         /// </summary>
         private void MenuItemCallback(object sender, EventArgs e)
         {
-            IVsTextManager m_textManager = (IVsTextManager)this.GetService(typeof(SVsTextManager));
+            IVsTextManager textManager = (IVsTextManager)this.GetService(typeof(SVsTextManager));
             IVsTextView currentView = null;
             // Passing 1 asks for the view that has focus; the buffer and caret are read from that
             // view.
-            m_textManager.GetActiveView(1, null, out currentView);
+            textManager.GetActiveView(1, null, out currentView);
             if (currentView == null)
                 return;
             string line;
@@ -150,8 +148,7 @@ namespace TorlaTra.TopLevelMenu
                             }
                             // Surrounding whitespace is trimmed before expansion, yet the whole
                             // original line is replaced.
-                            var output = Html.Generate(line.Trim(), Options.QuoteStyle, shortCuts.ToList());
-                            var length = output.Length;
+                            var output = Html.Generate(line.Trim(), Options.QuoteStyle, shortCuts);
                             // Replaces columns 0 to lenOfLine of the caret line. Any exception
                             // above skips this and leaves the buffer untouched.
                             currentView.ReplaceTextOnLine(caretX, 0, lenOfLine, output, output.Length);
