@@ -52,9 +52,9 @@ namespace TorlaTra.ZenCoding
         /// Expects "code|zen". ShortCuts must already be set, and the joined string is rebuilt so
         /// both views stay in step.
         /// </summary>
-        internal void AddShortCuts(string format)
+        internal void AddShortCuts(string entry)
         {
-            ShortCuts.Add(format);
+            ShortCuts.Add(entry);
             ShortCutSettings = ShortCuts.Aggregate("",
                 (current, sh) => current + sh + "§").TrimEnd ('§');
         }
